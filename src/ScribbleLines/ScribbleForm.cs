@@ -165,6 +165,13 @@ namespace scribble
 			Application.Run(new ScribbleForm());
 		}
 
+		private void panel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			// Taking capture starts the stroke at the pressed point.
+			panel_.Capture = true;
+			point_ = new Point(e.X, e.Y);
+		}
+
 		private void panel_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Draws only while the panel holds mouse capture; point_ is the stroke's previous
