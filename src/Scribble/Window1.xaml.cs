@@ -169,6 +169,8 @@ namespace Scribble
                 return false;
             }
 
+            // The saved drawing no longer needs asking about before New or Open.
+            _dirty = false;
             return true;
         }
 

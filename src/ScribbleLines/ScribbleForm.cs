@@ -179,8 +179,9 @@ namespace scribble
 			if(panel_.Capture) 
 			{
 				Point p = new Point(e.X, e.Y);
-				Graphics g = Graphics.FromHwnd(panel_.Handle);
-				g.DrawLine(new Pen(color_), point_, p);
+				using (Graphics g = Graphics.FromHwnd(panel_.Handle))
+				using (Pen pen = new Pen(color_))
+					g.DrawLine(pen, point_, p);
 				point_ = p;
 			}
 		}
@@ -190,8 +191,9 @@ namespace scribble
 			if(panel_.Capture) 
 			{
 				Point p = new Point(e.X, e.Y);
-				Graphics g = Graphics.FromHwnd(panel_.Handle);
-				g.DrawLine(new Pen(color_), point_, p);
+				using (Graphics g = Graphics.FromHwnd(panel_.Handle))
+				using (Pen pen = new Pen(color_))
+					g.DrawLine(pen, point_, p);
 			}
 			// Releasing capture stops panel_MouseMove from extending the stroke.
 			panel_.Capture = false;

@@ -52,13 +52,15 @@ public class Stroke : Shape {
     }
 
     /// <summary>
-    /// DrawLines needs at least two points. start and end each add one, so a finished stroke always
-    /// has enough.
+    /// DrawLines needs at least two points. A stroke that is only pressed, or whose capture was lost
+    /// before release, has one and draws nothing yet.
     /// </summary>
     public override void draw(Graphics graphics) {
         Point[] points = new Point[stroke_.Count];
         stroke_.CopyTo(points, 0);
-        graphics.DrawLines(createPen(), points);
+        if (points.Length > 1)
+            using (Pen pen = createPen())
+                graphics.DrawLines(pen, points);
     }
 
     /// <summary>
@@ -69,7 +71,8 @@ public class Stroke : Shape {
         int last = stroke_.Count;
 
         if (last > 1)
-            graphics.DrawLine(createPen(), (Point) stroke_[last-2], (Point) stroke_[last-1]);
+            using (Pen pen = createPen())
+                graphics.DrawLine(pen, (Point) stroke_[last-2], (Point) stroke_[last-1]);
     }
 }
 
@@ -122,7 +125,8 @@ public class Ellipse : Shape {
     }
 
     public override void draw(Graphics graphics) {
-        graphics.DrawEllipse(createPen(), bound(one_, two_));
+        using (Pen pen = createPen())
+            graphics.DrawEllipse(pen, bound(one_, two_));
     }
 
     /// <summary>
@@ -130,8 +134,10 @@ public class Ellipse : Shape {
     /// repaint at MouseUp restores anything else that white line covered.
     /// </summary>
     public override void drawLast(Graphics graphics) {
-        graphics.DrawEllipse(new Pen(Color.White), bound(one_, tmp_));
-        graphics.DrawEllipse(createPen(), bound(one_, two_));
+        using (Pen white = new Pen(Color.White))
+            graphics.DrawEllipse(white, bound(one_, tmp_));
+        using (Pen pen = createPen())
+            graphics.DrawEllipse(pen, bound(one_, two_));
     }
 }
 
@@ -292,10 +298,13 @@ public class ScribbleForm : Form {
     }
 
 	/// <summary>
-	/// A Stack enumerates from the most recent push, so the newest shape is painted first.
+	/// A Stack enumerates from the most recent push, so its array is reversed to paint the newest
+	/// shape last, on top.
 	/// </summary>
 	private void panel_Paint(object sender, PaintEventArgs e) {
-		foreach (Shape shape in shapes_)
+		object[] shapes = shapes_.ToArray();
+		Array.Reverse(shapes);
+		foreach (Shape shape in shapes)
 			shape.draw(e.Graphics);
 	}
 
@@ -321,7 +330,8 @@ public class ScribbleForm : Form {
         // ignored.
         if (panel_.Capture) {
             currentShape_.move(new Point(e.X, e.Y));
-            currentShape_.drawLast(Graphics.FromHwnd(panel_.Handle));
+            using (Graphics graphics = Graphics.FromHwnd(panel_.Handle))
+                currentShape_.drawLast(graphics);
         }
 	}
 

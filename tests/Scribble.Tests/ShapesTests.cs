@@ -136,7 +136,7 @@ namespace Scribble.Tests
         }
 
         [Fact]
-        public void RepaintDrawsEveryKeptShape()
+        public void RepaintDrawsEveryKeptShapeNewestOnTop()
         {
             using (ScribbleForm form = Ui.Show(new ScribbleForm()))
             {
@@ -145,13 +145,21 @@ namespace Scribble.Tests
                 Ui.Drag(panel, Middle);
                 Ui.Get<CheckBox>(form, "ellipse_").Checked = true;
                 Ui.Drag(panel, new Point(200, 50), new Point(300, 150));
+                // A newer red stroke across both, and a press whose stroke has one point so far.
+                Ui.Get<CheckBox>(form, "ellipse_").Checked = false;
+                Ui.Get<RadioButton>(form, "red_").PerformClick();
+                Ui.Drag(panel, new Point(60, 10), new Point(60, 100));
+                Ui.Mouse(panel, "MouseDown", MouseButtons.Left, 150, 150);
 
                 using (Bitmap bitmap = new Bitmap(panel.Width, panel.Height))
                 {
                     panel.DrawToBitmap(bitmap, new Rectangle(Point.Empty, panel.Size));
-                    Assert.Equal(Black, bitmap.GetPixel(60, 30).ToArgb());
-                    Assert.Equal(Black, bitmap.GetPixel(60, 60).ToArgb());
+                    Assert.Equal(Black, bitmap.GetPixel(40, 30).ToArgb());
+                    Assert.Equal(Black, bitmap.GetPixel(40, 60).ToArgb());
                     Assert.Equal(Black, bitmap.GetPixel(200, 100).ToArgb());
+                    // The newest shape lies on top.
+                    Assert.Equal(Red, bitmap.GetPixel(60, 30).ToArgb());
+                    Assert.Equal(Red, bitmap.GetPixel(60, 60).ToArgb());
                 }
             }
         }
