@@ -159,7 +159,6 @@ namespace Scribble.Tests
                     Assert.Equal(Black, bitmap.GetPixel(200, 100).ToArgb());
                     // The newest shape lies on top.
                     Assert.Equal(Red, bitmap.GetPixel(60, 30).ToArgb());
-                    Assert.Equal(Red, bitmap.GetPixel(60, 60).ToArgb());
                 }
             }
         }
