@@ -24,7 +24,7 @@ namespace Scribble
                 lock (syncRoot)
                 {
                     // Later reads return the cached command without adding the gesture again.
-                    if (null == (exit))
+                    if (null == exit)
                     {
                         exit = new RoutedUICommand(
                             Resources.ExitText,
