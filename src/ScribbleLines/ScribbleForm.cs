@@ -38,7 +38,7 @@ namespace scribble
 			green_.Tag = Color.Green;
 			blue_.Tag = Color.Blue;
 
-			color_ = (Color)(black_.Tag);
+			color_ = (Color)black_.Tag;
 			black_.Checked = true;
 
 		}
@@ -208,10 +208,7 @@ namespace scribble
 
 		private void color_Click(object sender, System.EventArgs e)
 		{
-			RadioButton r = (RadioButton)sender;
-			Color c = (Color)r.Tag;
-
-			color_ = c;
+			color_ = (Color)((RadioButton)sender).Tag;
 		}
 	}
 }
