@@ -247,7 +247,7 @@ public class ScribbleForm : Form {
 		this.redo_.Text = "りどぅ";
 		this.redo_.Click += new System.EventHandler(this.redo_Click);
 
-		this.panel_.Anchor = (System.Windows.Forms.AnchorStyles) (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
+		this.panel_.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 		this.panel_.BackColor = System.Drawing.Color.White;
 		this.panel_.Location = new System.Drawing.Point(8, 8);
 		this.panel_.Name = "panel_";
