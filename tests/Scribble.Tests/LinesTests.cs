@@ -8,7 +8,7 @@ using ScribbleForm = lines::scribble.ScribbleForm;
 namespace Scribble.Tests
 {
     /// <summary>
-    /// ScribbleLines: its jobs through the form's own controls, read back from the screen.
+    /// ScribbleLines, driven through the form's own controls and read back from the screen.
     /// </summary>
     public class LinesTests
     {

@@ -7,7 +7,7 @@ using scribble;
 namespace Scribble.Tests
 {
     /// <summary>
-    /// ScribbleShapes: its jobs through the form's own controls, read back from the screen.
+    /// ScribbleShapes, driven through the form's own controls and read back from the screen.
     /// </summary>
     public class ShapesTests
     {
